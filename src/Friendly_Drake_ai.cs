@@ -1,0 +1,27 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class Friendly_Drake_ai : MonoBehaviour
+{
+	public float health = (float)100;
+	public Transform explosion;
+	
+	/// <summary>
+	/// Forwarded by Friendly_Drake_gotHit; five hits leave an explosion and send OnDestroy, so that
+	/// Friendly_die on the child takes the whole ship down.
+	/// </summary>
+	public virtual void gotHit ()
+	{
+		health -= (float)20;
+		if (!(health > (float)0)) {
+			Transform explosion_clone = null;
+			explosion_clone = (Transform)UnityEngine.Object.Instantiate (explosion, ((Component)this).transform.position + ((Component)this).transform.TransformDirection (Vector3.forward), ((Component)this).transform.rotation);
+			((Component)this).BroadcastMessage ("OnDestroy");
+		}
+	}
+
+	public virtual void Main ()
+	{
+	}
+}

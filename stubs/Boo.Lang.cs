@@ -1,0 +1,11 @@
+// Stand-in for Boo.Lang's runtime (UnityScript's), which no registry serves: only what the scripts call.
+namespace Boo.Lang.Runtime
+{
+	public static class RuntimeServices
+	{
+		public static string op_Addition (string lhs, string rhs)
+		{
+			return lhs + rhs;
+		}
+	}
+}
