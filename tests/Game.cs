@@ -20,6 +20,13 @@ static class Game
 		for (int i = 0; i < System.Math.Round (seconds / 0.02f); i++) Engine.Frame ();
 	}
 
+	// Clicks the button with that text in the next GUI pass.
+	public static void Click (string text)
+	{
+		GUI.click = text;
+		Engine.Frame ();
+	}
+
 	public static GameObject Find (string name)
 	{
 		return Engine.scene.Find (g => g.name == name);
