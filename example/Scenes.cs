@@ -92,10 +92,10 @@ public static class Scenes
 		drakeHull.AddComponent<Friendly_Drake_gotHit> ().objectWithScript = drake;
 		drakeHull.AddComponent<Friendly_die> ();
 
-		var missileExplosion = Obj ("Missile_explosion", Vector3.zero, 10);
+		var missileExplosion = Obj ("Missile_explosion", Vector3.zero, 4);
 		missileExplosion.AddComponent<Enemy_missile_explosion_hit> ().explosion = explosion;
-		var missile = Obj ("Enemy_missile", new Vector3 (10, 0, 40), 0.5f, 1);
+		var missile = Obj ("Enemy_missile", new Vector3 (5, 0, 30), 0.5f, 1);
 		missile.AddComponent<Enemy_missile_hit> ().explosion = Engine.Prefab (missileExplosion);
-		missile.transform.rigidbody.velocity = (player.transform.position - missile.transform.position).normalized * 30;
+		missile.transform.rigidbody.velocity = (player.transform.position - missile.transform.position).normalized * 15;
 	}
 }

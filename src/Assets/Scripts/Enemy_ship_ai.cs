@@ -262,14 +262,12 @@ namespace Assets.Scripts
                     distance = curDistance;
                 }
             }
-            // With no player found, the distance stays zero and wins the comparison, so null is
-            // returned even when friendlies exist.
             diffPlayer = new Vector3(0, 0, 0);
             if (player != null)
                 diffPlayer = player.transform.position - position;
             curDistancePlayer = diffPlayer.sqrMagnitude;
             // The player replaces the nearest friendly only when strictly closer.
-            if (curDistancePlayer < distance)
+            if (player != null && curDistancePlayer < distance)
                 closest = (GameObject) player;
             return closest;
         }
