@@ -213,33 +213,22 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void SmallShipDiesOnCollisionsButNotWithBulletsOrItsParent ()
+	public void CollisionsDestroyEnemyShipsButNotWithTheBulletsAndPartsTheyIgnore ()
 	{
-		Level ("Enemy_ship");
+		Level ("Enemy_ship", "Enemy_ship2");
 		Engine.Frame ();
-		Vector3 at = ai.ship.transform.position;
-		Spawn (Game.Find ("Player_ship").GetComponent<Bullet_script_left> ().projectile, at);
-		Spawn (ai.projectile, at + new Vector3 (0, 3, 0));
+		GameObject parent = Game.Find ("Enemy_ship2");
+		Transform playerBullet = Player.GetComponent<Bullet_script_left> ().projectile;
+		Spawn (playerBullet, ai.ship.transform.position);
+		Spawn (ai.projectile, ai.ship.transform.position + new Vector3 (0, 3, 0));
+		Spawn (playerBullet, parent.transform.position);
 		Engine.Frame ();
-		Assert.True (ai);
-		Spawn (missile.explosion, at);
+		Assert.True (ai && parent);
+		Spawn (missile.explosion, ai.ship.transform.position);
+		Spawn (ai.projectile, parent.transform.position + new Vector3 (0, 3, 0));
 		Engine.Frame ();
-		Assert.False (ai);
-		Assert.Equal (1, Game.Count ("Instantiate Explosion(Clone)"));
-	}
-
-	[Fact]
-	public void ParentDiesOnCollisionsButNotWithPlayerBulletsOrItsSmallShip ()
-	{
-		Level ("Enemy_ship2");
-		GameObject enemy = Game.Find ("Enemy_ship2");
-		Spawn (Player.GetComponent<Bullet_script_left> ().projectile, enemy.transform.position);
-		Game.Run (0.1f);
-		Assert.True (enemy);
-		Spawn (ai.projectile, enemy.transform.position + new Vector3 (0, 3, 0));
-		Engine.Frame ();
-		Assert.False (enemy);
-		Assert.Equal (1, Game.Count ("Instantiate Explosion(Clone)"));
+		Assert.False (ai || parent);
+		Assert.Equal (2, Game.Count ("Instantiate Explosion(Clone)"));
 	}
 
 	[Fact]

@@ -150,7 +150,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { Escape, Mouse0 }
+	public enum KeyCode { Escape }
 
 	// The host holds a button, key (KeyCode name) or touch (Mouse0) in held.
 	public static class Input
