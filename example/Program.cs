@@ -6,7 +6,7 @@ using UnityEngine;
 Scenes.Register ();
 Engine.Load ("MainMenu");
 string shown = "";
-for (int frames = 1; !Engine.quit && frames >= 0; frames = Next (Console.ReadLine ())) {
+for (int frames = 1; !Engine.quit && frames >= 0; frames = Engine.quit ? -1 : Next (Console.ReadLine ())) {
 	for (int i = 0; i < frames && !Engine.quit; i++) {
 		Engine.Frame ();
 		foreach (string entry in Engine.log) Console.WriteLine ("  " + entry);
