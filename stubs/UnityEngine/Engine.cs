@@ -49,16 +49,16 @@ namespace UnityEngine
 		public static void Frame ()
 		{
 			Time.deltaTime = 0.02f * Time.timeScale;
-			foreach (MonoBehaviour b in Behaviours ()) {
+			foreach (MonoBehaviour b in Active<MonoBehaviour> ()) {
 				if (!b.started && b.gameObject.activeInHierarchy) {
 					b.started = true;
 					Call (b, "Start");
 				}
 			}
-			foreach (MonoBehaviour b in Behaviours ()) if (b.gameObject.activeInHierarchy) Call (b, "Update");
+			foreach (MonoBehaviour b in Active<MonoBehaviour> ()) if (b.gameObject.activeInHierarchy) Call (b, "Update");
 			Step ();
 			GUI.BeginPass ();
-			foreach (MonoBehaviour b in Behaviours ()) if (b.gameObject.activeInHierarchy) Call (b, "OnGUI");
+			foreach (MonoBehaviour b in Active<MonoBehaviour> ()) if (b.gameObject.activeInHierarchy) Call (b, "OnGUI");
 			GUI.EndPass ();
 			while (destroying.Count > 0) {
 				GameObject go = destroying [0];
@@ -80,11 +80,6 @@ namespace UnityEngine
 			scene.Remove (go);
 			foreach (Component c in go.components) if (c is MonoBehaviour) Call (c, "OnDestroy");
 			foreach (Transform child in go.transform.children.ToArray ()) if (!child.gameObject.destroyed) Remove (child.gameObject);
-		}
-
-		static List<MonoBehaviour> Behaviours ()
-		{
-			return scene.Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToList ();
 		}
 
 		// Moves each body by its velocity; colliders that begin to overlap get OnCollisionEnter.
