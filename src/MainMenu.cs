@@ -36,7 +36,7 @@ public class MainMenu : MonoBehaviour
 	public virtual void Start ()
 	{
 		// The menu runs at a fifth of normal speed, which slows the background explosions; it is
-		// set back to 1 once the story runs out.
+		// set back to 1 once the story runs out or a saved level loads.
 		Time.timeScale = (float)0.2;
 		// Only a stored 1 counts as inverted; a missing key reads as 0 and leaves the axis normal.
 		if (PlayerPrefs.GetInt ("Invert") == 1) {
@@ -223,18 +223,23 @@ public class MainMenu : MonoBehaviour
 			if (level != (int)0) {
 				if (GUI.Button (new Rect ((float)(Screen.width / (int)2 - 100), (float)(Screen.height / (int)2 + 25), (float)250, (float)75), continueString)) {
 					if (level == 1) {
+						Time.timeScale = (float)1;
 						Application.LoadLevel ("Level_1");
 					} else {
 						if (level == 2) {
+							Time.timeScale = (float)1;
 							Application.LoadLevel ("Level_2");
 						} else {
 							if (level == 3) {
+								Time.timeScale = (float)1;
 								Application.LoadLevel ("Level_3");
 							} else {
 								if (level == 4) {
+									Time.timeScale = (float)1;
 									Application.LoadLevel ("Level_4");
 								} else {
 									if (level == 5) {
+										Time.timeScale = (float)1;
 										Application.LoadLevel ("Level_5");
 									}
 								}

@@ -76,6 +76,7 @@ public class MenuTests
 		Game.Click ("Continue");
 		Assert.Contains ("[Continue]", Engine.screen);
 		Assert.Equal (loads, Engine.log.Find (l => l.StartsWith ("LoadLevel")));
+		Assert.Equal (loads == null ? 0.2f : 1f, Time.timeScale);
 	}
 
 	[Fact]

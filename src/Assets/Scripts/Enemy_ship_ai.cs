@@ -31,7 +31,7 @@ namespace Assets.Scripts
 
         public float timeBetweenShots = 0.2f;
 
-        public int timeForEvade;
+        public float timeForEvade;
 
         public int direction = 1;
 
@@ -145,9 +145,8 @@ namespace Assets.Scripts
         {
             // Shoot rays around the enemy and avoid if hit
             if (isEvading) {
-                // The int cast drops the fraction, so with MAX_EVADE of 1 the timer reaches 0 on
-                // the first frame and evasion lasts about one frame.
-                timeForEvade = (int)(timeForEvade - Time.deltaTime);
+                // Evasion lasts MAX_EVADE seconds.
+                timeForEvade = timeForEvade - Time.deltaTime;
                 if (timeForEvade <= 0) {
                     timeForEvade = MAX_EVADE;
                     isEvading = false;
