@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Hull_script : MonoBehaviour
@@ -18,7 +17,7 @@ public class Hull_script : MonoBehaviour
 		// cached.
 		Player_health health = (Player_health)((Component)player).GetComponent (typeof(Player_health));
 		hull = health.hull;
-		((Component)((Component)this).transform).guiText.text = RuntimeServices.op_Addition ("Hull: ", hull.ToString ());
+		transform.guiText.text = "Hull: " + hull;
 	}
 
 	public virtual void Main ()
