@@ -6,8 +6,8 @@ public class FadeInOut : MonoBehaviour
 {
 	public Texture2D fadeTexture;
 	// Matches MainMenu's timeForFading, so the screen is black when the next scene loads.
-	public float fadeTime = (float)2;
-	private float alpha = (float)0;
+	public float fadeTime = 2;
+	private float alpha = 0;
 	
 	/// <summary>
 	/// Called by MainMenu every frame once the story has run out; darkens the screen a step each time.
@@ -19,9 +19,9 @@ public class FadeInOut : MonoBehaviour
 	
 	public virtual void OnGUI ()
 	{
-		if (alpha > (float)0) {
-			GUI.color = new Color ((float)0, (float)0, (float)0, alpha);
-			GUI.DrawTexture (new Rect ((float)0, (float)0, (float)Screen.width, (float)Screen.height), fadeTexture);
+		if (alpha > 0) {
+			GUI.color = new Color (0, 0, 0, alpha);
+			GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), fadeTexture);
 		}
 	}
 

@@ -4,7 +4,7 @@ using System;
 [Serializable]
 public class Friendly_Drake_ai : MonoBehaviour
 {
-	public float health = (float)100;
+	public float health = 100;
 	public Transform explosion;
 	
 	/// <summary>
@@ -13,11 +13,11 @@ public class Friendly_Drake_ai : MonoBehaviour
 	/// </summary>
 	public virtual void gotHit ()
 	{
-		health -= (float)20;
-		if (!(health > (float)0)) {
+		health -= 20;
+		if (!(health > 0)) {
 			Transform explosion_clone = null;
-			explosion_clone = (Transform)UnityEngine.Object.Instantiate (explosion, ((Component)this).transform.position + ((Component)this).transform.TransformDirection (Vector3.forward), ((Component)this).transform.rotation);
-			((Component)this).BroadcastMessage ("OnDestroy");
+			explosion_clone = (Transform)UnityEngine.Object.Instantiate (explosion, transform.position + transform.TransformDirection (Vector3.forward), transform.rotation);
+			BroadcastMessage ("OnDestroy");
 		}
 	}
 

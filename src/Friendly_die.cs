@@ -10,7 +10,7 @@ public class Friendly_die : MonoBehaviour
 	/// </summary>
 	public virtual void OnDestroy ()
 	{
-		UnityEngine.Object.Destroy (((Component)((Component)this).transform.parent).gameObject);
+		UnityEngine.Object.Destroy (transform.parent.gameObject);
 	}
 
 	public virtual void Main ()

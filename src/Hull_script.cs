@@ -4,7 +4,7 @@ using System;
 [Serializable]
 public class Hull_script : MonoBehaviour
 {
-	public int hull = (int)0;
+	public int hull = 0;
 	public Transform player;
 	
 	/// <summary>
@@ -15,7 +15,7 @@ public class Hull_script : MonoBehaviour
 	{
 		// player must carry Player_health; the component is fetched again each frame rather than
 		// cached.
-		Player_health health = (Player_health)((Component)player).GetComponent (typeof(Player_health));
+		Player_health health = (Player_health)player.GetComponent (typeof(Player_health));
 		hull = health.hull;
 		transform.guiText.text = "Hull: " + hull;
 	}

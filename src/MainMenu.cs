@@ -9,14 +9,14 @@ public class MainMenu : MonoBehaviour
 	public Transform background_explosion;
 	public Transform background_explosion_big;
 	public GUIText title;
-	public float timeForStory = (float)10;
-	public float timeForFading = (float)2;
-	private bool showControl = (bool)false;
-	private bool invert = (bool)false;
-	private bool redrawControl = (bool)false;
-	private bool showMain = (bool)true;
-	private bool showCredits = (bool)false;
-	private float storyText_y = (float)500;
+	public float timeForStory = 10;
+	public float timeForFading = 2;
+	private bool showControl = false;
+	private bool invert = false;
+	private bool redrawControl = false;
+	private bool showMain = true;
+	private bool showCredits = false;
+	private float storyText_y = 500;
 	private FadeInOut fadeScript;
 	private string newGameString;
 	private string controlString;
@@ -36,10 +36,10 @@ public class MainMenu : MonoBehaviour
 	{
 		// The menu runs at a fifth of normal speed, which slows the background explosions; it is
 		// set back to 1 once the story runs out or a saved level loads.
-		Time.timeScale = (float)0.2;
+		Time.timeScale = 0.2f;
 		// Only a stored 1 counts as inverted; a missing key reads as 0 and leaves the axis normal.
 		if (PlayerPrefs.GetInt ("Invert") == 1) {
-			invert = (bool)true;
+			invert = true;
 		}
 		// mainCamera must hold FadeInOut, because Update calls fadeOut on it when the story ends.
 		fadeScript = (FadeInOut)mainCamera.GetComponent (typeof(FadeInOut));
@@ -160,38 +160,38 @@ public class MainMenu : MonoBehaviour
 		Transform explosion = null;
 		Transform explosionBig = null;
 		//this handles background explosions
-		if (UnityEngine.Random.Range ((int)0, (int)100) > 98) {
+		if (UnityEngine.Random.Range (0, 100) > 98) {
 			// Spawns within -15 to 14 on x and y and 20 to 49 on z, because the integer Range
 			// excludes its upper bound.
-			explosion = (Transform)UnityEngine.Object.Instantiate (background_explosion, new Vector3 ((float)UnityEngine.Random.Range ((int)-15, (int)15), (float)UnityEngine.Random.Range ((int)-15, (int)15), (float)UnityEngine.Random.Range ((int)20, (int)50)), ((Component)this).transform.rotation);
+			explosion = (Transform)UnityEngine.Object.Instantiate (background_explosion, new Vector3 (UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (20, 50)), transform.rotation);
 		}
-		if (UnityEngine.Random.Range ((int)0, (int)100) > 98) {
-			explosionBig = (Transform)UnityEngine.Object.Instantiate (background_explosion_big, new Vector3 ((float)UnityEngine.Random.Range ((int)-15, (int)15), (float)UnityEngine.Random.Range ((int)-15, (int)15), (float)UnityEngine.Random.Range ((int)20, (int)50)), ((Component)this).transform.rotation);
+		if (UnityEngine.Random.Range (0, 100) > 98) {
+			explosionBig = (Transform)UnityEngine.Object.Instantiate (background_explosion_big, new Vector3 (UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (20, 50)), transform.rotation);
 		}
 		//move story text from bottom to top if button is hit
 		if (showCredits) {
 			// Moves a fixed 0.7 pixels per frame, so the scroll speed follows frame rate and
 			// ignores timeScale.
-			storyText_y -= (float)0.7;
+			storyText_y -= 0.7f;
 		}
 		//if duration for story has expired, fade out and load scene
 		if (transitionStarted) {
 			// Time.deltaTime here is scaled by the 0.2 timeScale, so 10 seconds of story lasts
 			// about 50 real seconds.
 			timeForStory -= Time.deltaTime;
-			if (!(timeForStory > (float)0)) {
+			if (!(timeForStory > 0)) {
 				fadeScript.fadeOut ();
 				timeForFading -= Time.deltaTime;
 				// Restores normal speed before the fade, so the 2 second fade runs in real time.
-				Time.timeScale = (float)1;
-				if (!(timeForFading > (float)0)) {
+				Time.timeScale = 1;
+				if (!(timeForFading > 0)) {
 					//load first scene
 					Application.LoadLevel (firstSceneName);
-					showCredits = (bool)false;
-					transitionStarted = (bool)false;
+					showCredits = false;
+					transitionStarted = false;
 					// Later runs use 6 rather than the initial 10 seconds.
-					timeForStory = (float)6;
-					timeForFading = (float)2;
+					timeForStory = 6;
+					timeForFading = 2;
 				}
 			}
 		}
@@ -200,45 +200,45 @@ public class MainMenu : MonoBehaviour
 	public virtual void OnGUI ()
 	{
 		GUI.skin.box.font = mainMenuFont;
-		GUI.skin.box.fontSize = (int)20;
+		GUI.skin.box.fontSize = 20;
 		GUI.skin.button.font = mainMenuFont;
-		GUI.skin.button.fontSize = (int)20;
+		GUI.skin.button.fontSize = 20;
 		//draw main menu
 		if (showMain) {
 			// Buttons are 250 wide but offset only 100 left of centre, so the column sits a little
 			// right of screen centre.
-			if (GUI.Button (new Rect ((float)(Screen.width / (int)2 - 100), (float)(Screen.height / (int)2 - 125), (float)250, (float)75), newGameString)) {
+			if (GUI.Button (new Rect (Screen.width / 2 - 100, Screen.height / 2 - 125, 250, 75), newGameString)) {
 				// This only starts the story; transitionStarted is set from OnGUI while
 				// showCredits holds, and Update then counts down.
-				showCredits = (bool)true;
+				showCredits = true;
 			}
-			if (GUI.Button (new Rect ((float)(Screen.width / (int)2 - 100), (float)(Screen.height / (int)2 - 50), (float)250, (float)75), controlString)) {
-				showControl = (bool)true;
+			if (GUI.Button (new Rect (Screen.width / 2 - 100, Screen.height / 2 - 50, 250, 75), controlString)) {
+				showControl = true;
 			}
 			int level = default(int);
 			// A saved level of 0, or a missing key, hides Continue; values outside 1 to 5 show the
 			// button but load nothing.
 			level = PlayerPrefs.GetInt ("Level_Save");
-			if (level != (int)0) {
-				if (GUI.Button (new Rect ((float)(Screen.width / (int)2 - 100), (float)(Screen.height / (int)2 + 25), (float)250, (float)75), continueString)) {
+			if (level != 0) {
+				if (GUI.Button (new Rect (Screen.width / 2 - 100, Screen.height / 2 + 25, 250, 75), continueString)) {
 					if (level == 1) {
-						Time.timeScale = (float)1;
+						Time.timeScale = 1;
 						Application.LoadLevel ("Level_1");
 					} else {
 						if (level == 2) {
-							Time.timeScale = (float)1;
+							Time.timeScale = 1;
 							Application.LoadLevel ("Level_2");
 						} else {
 							if (level == 3) {
-								Time.timeScale = (float)1;
+								Time.timeScale = 1;
 								Application.LoadLevel ("Level_3");
 							} else {
 								if (level == 4) {
-									Time.timeScale = (float)1;
+									Time.timeScale = 1;
 									Application.LoadLevel ("Level_4");
 								} else {
 									if (level == 5) {
-										Time.timeScale = (float)1;
+										Time.timeScale = 1;
 										Application.LoadLevel ("Level_5");
 									}
 								}
@@ -247,7 +247,7 @@ public class MainMenu : MonoBehaviour
 					}
 				}
 			}
-			if (GUI.Button (new Rect ((float)(Screen.width / (int)2 - 100), (float)(Screen.height / (int)2 + 100), (float)250, (float)75), quitString)) {
+			if (GUI.Button (new Rect (Screen.width / 2 - 100, Screen.height / 2 + 100, 250, 75), quitString)) {
 				Application.Quit ();
 			}
 		}
@@ -259,22 +259,22 @@ public class MainMenu : MonoBehaviour
 		if (showCredits) {
 			// These flags are set again on every GUI pass while the story shows; nothing sets
 			// showMain back, because the scene load ends the menu.
-			showMain = (bool)false;
-			((Component)title).active = (bool)false;
-			GUI.Label (new Rect ((float)(Screen.width / (int)2 - 250), storyText_y, (float)510, (float)550), introduction, style);
-			transitionStarted = (bool)true;
+			showMain = false;
+			title.active = false;
+			GUI.Label (new Rect (Screen.width / 2 - 250, storyText_y, 510, 550), introduction, style);
+			transitionStarted = true;
 		}
 		//if control has been changed, redraw control menu
 		if (redrawControl) {
 			// A toggle closes the panel for one pass and reopens it on the next, so the status
 			// label is redrawn with the new value.
-			redrawControl = (bool)false;
-			showControl = (bool)true;
+			redrawControl = false;
+			showControl = true;
 		}
 		//Draw Control menu 
 		if (showControl) {
-			showMain = (bool)false;
-			GUILayout.BeginArea (new Rect ((float)(Screen.width / (int)2 - 100), (float)(Screen.height / (int)2 - 100), (float)300, (float)450));
+			showMain = false;
+			GUILayout.BeginArea (new Rect (Screen.width / 2 - 100, Screen.height / 2 - 100, 300, 450));
 			GUILayout.Box (controlString);
 			GUILayout.Label (intructionString);
 			if (invert) {
@@ -284,20 +284,20 @@ public class MainMenu : MonoBehaviour
 			}
 			// Saves the new choice to PlayerPrefs right away, so other scenes reading "Invert" see
 			// it without a restart.
-			if (GUILayout.Button (invertAxisString, new GUILayoutOption[]{GUILayout.Height ((float)75)})) {
+			if (GUILayout.Button (invertAxisString, GUILayout.Height (75))) {
 				if (invert) {
-					PlayerPrefs.SetInt ("Invert", (int)0);
-					invert = (bool)false;
+					PlayerPrefs.SetInt ("Invert", 0);
+					invert = false;
 				} else {
-					PlayerPrefs.SetInt ("Invert", (int)1);
-					invert = (bool)true;
+					PlayerPrefs.SetInt ("Invert", 1);
+					invert = true;
 				}
-				redrawControl = (bool)true;
-				showControl = (bool)false;
+				redrawControl = true;
+				showControl = false;
 			}
-			if (GUILayout.Button (okString, new GUILayoutOption[]{GUILayout.Height ((float)75)})) {
-				showControl = (bool)false;
-				showMain = (bool)true;
+			if (GUILayout.Button (okString, GUILayout.Height (75))) {
+				showControl = false;
+				showMain = true;
 			}
 			GUILayout.EndArea ();
 		}

@@ -267,7 +267,7 @@ namespace Assets.Scripts
             curDistancePlayer = diffPlayer.sqrMagnitude;
             // The player replaces the nearest friendly only when strictly closer.
             if (player != null && curDistancePlayer < distance)
-                closest = (GameObject) player;
+                closest = player;
             return closest;
         }
 
