@@ -15,8 +15,7 @@ public class Friendly_Drake_ai : MonoBehaviour
 	{
 		health -= 20;
 		if (!(health > 0)) {
-			Transform explosion_clone = null;
-			explosion_clone = (Transform)UnityEngine.Object.Instantiate (explosion, transform.position + transform.TransformDirection (Vector3.forward), transform.rotation);
+			UnityEngine.Object.Instantiate (explosion, transform.position + transform.TransformDirection (Vector3.forward), transform.rotation);
 			BroadcastMessage ("OnDestroy");
 		}
 	}

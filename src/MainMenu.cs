@@ -157,16 +157,14 @@ public class MainMenu : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		Transform explosion = null;
-		Transform explosionBig = null;
 		//this handles background explosions
 		if (UnityEngine.Random.Range (0, 100) > 98) {
 			// Spawns within -15 to 14 on x and y and 20 to 49 on z, because the integer Range
 			// excludes its upper bound.
-			explosion = (Transform)UnityEngine.Object.Instantiate (background_explosion, new Vector3 (UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (20, 50)), transform.rotation);
+			UnityEngine.Object.Instantiate (background_explosion, new Vector3 (UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (20, 50)), transform.rotation);
 		}
 		if (UnityEngine.Random.Range (0, 100) > 98) {
-			explosionBig = (Transform)UnityEngine.Object.Instantiate (background_explosion_big, new Vector3 (UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (20, 50)), transform.rotation);
+			UnityEngine.Object.Instantiate (background_explosion_big, new Vector3 (UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (20, 50)), transform.rotation);
 		}
 		//move story text from bottom to top if button is hit
 		if (showCredits) {
@@ -215,10 +213,9 @@ public class MainMenu : MonoBehaviour
 			if (GUI.Button (new Rect (Screen.width / 2 - 100, Screen.height / 2 - 50, 250, 75), controlString)) {
 				showControl = true;
 			}
-			int level = default(int);
 			// A saved level of 0, or a missing key, hides Continue; values outside 1 to 5 show the
 			// button but load nothing.
-			level = PlayerPrefs.GetInt ("Level_Save");
+			int level = PlayerPrefs.GetInt ("Level_Save");
 			if (level != 0) {
 				if (GUI.Button (new Rect (Screen.width / 2 - 100, Screen.height / 2 + 25, 250, 75), continueString)) {
 					if (level == 1) {

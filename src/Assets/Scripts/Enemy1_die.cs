@@ -25,8 +25,7 @@ namespace Assets.Scripts
             if (theCollision.gameObject.name != "Enemy_bullet1(Clone)" && theCollision.gameObject.name != "Player_bullet(Clone)" && theCollision.gameObject != this.transform.parent.gameObject)
             {
                 UnityEngine.Object.Destroy(this.transform.parent.gameObject);
-                Transform explosion_clone = null;
-                explosion_clone = ((Transform) (UnityEngine.Object.Instantiate(this.explosion, this.transform.position + this.transform.TransformDirection(Vector3.forward), this.transform.rotation)));
+                UnityEngine.Object.Instantiate(this.explosion, this.transform.position + this.transform.TransformDirection(Vector3.forward), this.transform.rotation);
             }
         }
 

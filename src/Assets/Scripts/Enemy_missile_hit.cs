@@ -32,8 +32,7 @@ namespace Assets.Scripts
             // removes itself.
             if (!(bulletLife > 0))
             {
-                Transform explosion_clone = null;
-                explosion_clone = ((Transform) (UnityEngine.Object.Instantiate(this.explosion, this.transform.position, this.transform.rotation)));
+                UnityEngine.Object.Instantiate(this.explosion, this.transform.position, this.transform.rotation);
                 i = 0;
                 while (i < 1000) {
                     i++; }

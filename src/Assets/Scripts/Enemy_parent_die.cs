@@ -17,8 +17,7 @@ namespace Assets.Scripts
             if (theCollision.gameObject.name != "Player_bullet(Clone)" && theCollision.gameObject.name != "Enemy_smallShip")
             {
                 UnityEngine.Object.Destroy(this.transform.gameObject);
-                Transform explosion_clone = null;
-                explosion_clone = ((Transform) (UnityEngine.Object.Instantiate(this.explosion, this.transform.position + this.transform.TransformDirection(Vector3.forward), this.transform.rotation)));
+                UnityEngine.Object.Instantiate(this.explosion, this.transform.position + this.transform.TransformDirection(Vector3.forward), this.transform.rotation);
             }
         }
         public virtual void Main() { }

@@ -62,8 +62,7 @@ namespace Assets.Scripts
         public Enemy_ship_ai()
         {
             // Evade timer length is one whole second, held as an int.
-            float a = 1;
-            MAX_EVADE = (int)a;
+            MAX_EVADE = 1;
             timeForEvade = MAX_EVADE;
         }
 
@@ -125,11 +124,10 @@ namespace Assets.Scripts
                     // fire.
                     if (Random.Range(0, 10) > 2)
                     {
-                        Vector3 spawnOffset;
-                        spawnOffset = new Vector3(0, -5, 0);
+                        Vector3 spawnOffset = new Vector3(0, -5, 0);
                         Transform bullet_clone = null;
                         // Spawns 5 units below the child ship in world space.
-                        bullet_clone = ((Transform) (UnityEngine.Object.Instantiate(projectile, ship.transform.position + 1*spawnOffset, this.transform.rotation)));
+                        bullet_clone = ((Transform) (UnityEngine.Object.Instantiate(projectile, ship.transform.position + spawnOffset, this.transform.rotation)));
                         // Sets velocity directly so bullet speed does not depend on the bullet's
                         // mass.
                         bullet_clone.rigidbody.velocity = this.transform.forward * bulletSpeed;
@@ -225,15 +223,13 @@ namespace Assets.Scripts
             health -= 20;
             if (!(health > 0))
             {
-                Transform explosion_clone = null;
-                explosion_clone = ((Transform) (UnityEngine.Object.Instantiate(explosion, this.transform.position + this.transform.TransformDirection(Vector3.forward), this.transform.rotation)));
+                UnityEngine.Object.Instantiate(explosion, this.transform.position + this.transform.TransformDirection(Vector3.forward), this.transform.rotation);
                 // Sends OnDestroy to this object and its children, so the child die scripts
                 // destroy their parent.
                 this.BroadcastMessage("OnDestroy");
             }
-            Transform clone_bulletExplosion = null;
             // A hit effect spawns on every hit, including the fatal one.
-            clone_bulletExplosion = ((Transform) (UnityEngine.Object.Instantiate(bulletExplosion, ship.transform.position + ship.transform.TransformDirection(Vector3.forward), this.transform.rotation)));
+            UnityEngine.Object.Instantiate(bulletExplosion, ship.transform.position + ship.transform.TransformDirection(Vector3.forward), this.transform.rotation);
         }
 
         public virtual GameObject FindClosestFriendly()
