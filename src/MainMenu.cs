@@ -15,7 +15,7 @@ public class MainMenu : MonoBehaviour
 	private bool invert = false;
 	private bool redrawControl = false;
 	private bool showMain = true;
-	private bool showCredits = false;
+	private bool showStory = false;
 	private float storyText_y = 500;
 	private FadeInOut fadeScript;
 	private string newGameString;
@@ -167,7 +167,7 @@ public class MainMenu : MonoBehaviour
 			UnityEngine.Object.Instantiate (background_explosion_big, new Vector3 (UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (-15, 15), UnityEngine.Random.Range (20, 50)), transform.rotation);
 		}
 		//move story text from bottom to top if button is hit
-		if (showCredits) {
+		if (showStory) {
 			// Moves a fixed 0.7 pixels per frame, so the scroll speed follows frame rate and
 			// ignores timeScale.
 			storyText_y -= 0.7f;
@@ -185,7 +185,7 @@ public class MainMenu : MonoBehaviour
 				if (!(timeForFading > 0)) {
 					//load first scene
 					Application.LoadLevel (firstSceneName);
-					showCredits = false;
+					showStory = false;
 					transitionStarted = false;
 					// Later runs use 6 rather than the initial 10 seconds.
 					timeForStory = 6;
@@ -207,8 +207,8 @@ public class MainMenu : MonoBehaviour
 			// right of screen centre.
 			if (GUI.Button (new Rect (Screen.width / 2 - 100, Screen.height / 2 - 125, 250, 75), newGameString)) {
 				// This only starts the story; transitionStarted is set from OnGUI while
-				// showCredits holds, and Update then counts down.
-				showCredits = true;
+				// showStory holds, and Update then counts down.
+				showStory = true;
 			}
 			if (GUI.Button (new Rect (Screen.width / 2 - 100, Screen.height / 2 - 50, 250, 75), controlString)) {
 				showControl = true;
@@ -253,7 +253,7 @@ public class MainMenu : MonoBehaviour
 			Application.Quit ();
 		}
 		//shows the story while the timer runs down
-		if (showCredits) {
+		if (showStory) {
 			// These flags are set again on every GUI pass while the story shows; nothing sets
 			// showMain back, because the scene load ends the menu.
 			showMain = false;
